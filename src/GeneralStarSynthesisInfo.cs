@@ -112,7 +112,6 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 				// Fills at most half the icon slots and never more than the badges owned, e.g. 8
 				// icons and Nums 3 gives 3 slots.
 				countMaxNum = spriteStarIcons.Length/2 >generalStar.Nums? generalStar.Nums: spriteStarIcons.Length/2;
-				AddSynthesisItem();
 				string[] specialIcons = GeneralStarManager.instance.StarIcons2 ();
 				string[] specialIcons2 = GeneralStarManager.instance.StarIcons ();
 				if(specialIcons2!=null && specialIcons!=null)
@@ -134,6 +133,8 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 						Utils.SetActive(spriteSpecialIcon2.gameObject, !specialIcons[lv].Equals("0") && true);
 					}
 				}
+				// Slots fill once isMaxLv is known for this badge.
+				AddSynthesisItem();
 			}
 		}
 	}
@@ -166,7 +167,7 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 			}
 			synthesisItem[countIndex] = true;
 			// The chance is recomputed after each slot, so the label grows as slots appear.
-			labelprobabilitySpecial.text = GetSyntnesisSpecial()+"%";
+			labelprobabilitySpecial.text = isMaxLv ? "[ff0000]已达最高等级!" : GetSyntnesisSpecial()+"%";
 			countIndex++;
 			Invoke("AddSynthesisItem",0.1f);
 		}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace com.think.scene.apparel
+{
+	public class SynthesisInfo : MonoBehaviour
+	{
+	}
+}
