@@ -25,9 +25,9 @@ namespace com.think.scene.generalStar
 		{
 			Dictionary<string, string> config = new Dictionary<string, string>();
 			using(StreamReader reader = new StreamReader(typeof(GeneralStarManager).Assembly.GetManifestResourceStream("GeneralStar.txt")))
-				for(string line = reader.ReadLine(); line != null; line = reader.ReadLine())
-					if(line.Contains("="))
-						config[line.Split('=', 2)[0]] = line.Split('=', 2)[1];
+				for(string[] pair; !reader.EndOfStream; )
+					if((pair = reader.ReadLine().Split('=', 2)).Length == 2)
+						config[pair[0]] = pair[1];
 			StarSynthesisInfo = config["StarSynthesisInfo"];
 			ProtectionCharmBuyTip = config["ProtectionCharmBuyTip"];
 			StarBuyLv = int.Parse(config["StarBuyLv"]);
