@@ -25,9 +25,14 @@ namespace com.think.scene.generalStar
 		{
 			Dictionary<string, string> config = new Dictionary<string, string>();
 			using(StreamReader reader = new StreamReader(typeof(GeneralStarManager).Assembly.GetManifestResourceStream("GeneralStar.txt")))
-				for(string[] pair; !reader.EndOfStream; )
-					if((pair = reader.ReadLine().Split('=', 2)).Length == 2)
+			{
+				while(!reader.EndOfStream)
+				{
+					string[] pair = reader.ReadLine().Split('=', 2);
+					if(pair.Length == 2)
 						config[pair[0]] = pair[1];
+				}
+			}
 			StarSynthesisInfo = config["StarSynthesisInfo"];
 			ProtectionCharmBuyTip = config["ProtectionCharmBuyTip"];
 			StarBuyLv = int.Parse(config["StarBuyLv"]);
