@@ -136,6 +136,13 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 				// Slots fill once isMaxLv is known for this badge.
 				AddSynthesisItem();
 			}
+			else
+			{
+				// No copies: a pending fill stops and nothing is left to merge.
+				countMaxNum = 0;
+				isMaxLv = false;
+				labelprobabilitySpecial.text = GetSyntnesisSpecial()+"%";
+			}
 		}
 	}
 

@@ -113,7 +113,7 @@ public class MergeScreenTests
 	[Fact]
 	public void PickingABadgeFillsItsSlotsOneByOne()
 	{
-		open(charms(), star(1, 3, 3, 20));
+		open(charms(), star(1, 3, 3, 20), star(2, 3, 0, 20));
 		viewer.starPack.items[0].gameObject.SendMessage("OnClick");
 		Assert.Equal(new[] { "20103", "20203" }, shown(info.spriteStarIcons));
 		Assert.Equal("20%", info.labelprobabilitySpecial.text);
@@ -124,6 +124,13 @@ public class MergeScreenTests
 		Assert.True(info.spriteSynthesisOperation[4].transform.parent.gameObject.activeSelf);
 		Assert.Equal("军牌不足自动购买(3级军牌)", info.labelStarBuy.text);
 		Assert.Null(viewer.objStarSynthesisTip);
+		// A badge with no copies, picked while the slots still fill, leaves nothing to merge.
+		viewer.starPack.items[0].gameObject.SendMessage("OnClick");
+		pick(1);
+		merge();
+		Assert.Empty(shown(info.spriteStarIcons));
+		Assert.Equal("0%", info.labelprobabilitySpecial.text);
+		Assert.DoesNotContain(Param.GENERAL_STAR_SYNTHESIS_3, children(info.spriteSpecialIcon.transform.parent));
 	}
 
 	[Fact]
