@@ -149,10 +149,10 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 	private int countIndex = 0;
 	private int countMaxNum = 0;
 	private int luckyCharmNum = 0;
-	private int probabilityCharmNum = 0;
+	private int protectionCharmNum = 0;
 	private int lucky_probability = 0;
-	private int luckyId  =0,probabilityId =0;
-	private BagResponse luckyCharm,probilityCharm;
+	private int luckyId  =0,protectionId =0;
+	private BagResponse luckyCharm,protectionCharm;
 
 	private void AddSynthesisItem()
 	{
@@ -184,10 +184,10 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 	/// A null charm greys its icon. The id and luck chance from an earlier non-null charm are kept,
 	/// and Send gates on the toggles and auto-buy, not on these ids.
 	/// </summary>
-	public void SetSynthesisCharm(BagResponse lucky, int luckyNum, BagResponse probility, int probilityNum)
+	public void SetSynthesisCharm(BagResponse lucky, int luckyNum, BagResponse protection, int protectionNum)
 	{
 		luckyCharm = lucky;
-		probilityCharm = probility;
+		protectionCharm = protection;
 		if(lucky != null)
 		{
 			spriteLuckyIcon.spriteName = Convert.ToString(lucky.ItemDetail.IconID);
@@ -201,17 +201,17 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 		luckyCharmNum = luckyNum;
 		labelNumLucky.text = Convert.ToString(luckyNum);
 		
-		if(probility != null)
+		if(protection != null)
 		{
-			spriteProtectionIcon.spriteName = Convert.ToString(probility.ItemDetail.IconID);
-			probabilityId = probility.ItemId;
+			spriteProtectionIcon.spriteName = Convert.ToString(protection.ItemDetail.IconID);
+			protectionId = protection.ItemId;
 			spriteProtectionIcon.color = Color.white;
 		}else
 		{
 			spriteProtectionIcon.color = colorNull;
 		}
-		probabilityCharmNum = probilityNum;
-		labelNumProtection.text = Convert.ToString(probilityNum);
+		protectionCharmNum = protectionNum;
+		labelNumProtection.text = Convert.ToString(protectionNum);
 	}
 
 	private void OnItemOperation(int keyEvent)
@@ -250,7 +250,7 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 			{
 				if(synthesisOperation[index])
 				{
-					if((index == 1 && luckyCharm == null)||(index == 0 && probilityCharm == null))
+					if((index == 1 && luckyCharm == null)||(index == 0 && protectionCharm == null))
 					{
 						synthesisOperation[index] = false;
 						Transform trans = index == 1 ?spriteLuckyIcon.transform : spriteProtectionIcon.transform;
@@ -402,7 +402,7 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 				// 3 per merge gives 3 merges.
 				synthesisNum = GeneralStar.Nums / synthesisItemNum;
 			}
-			int protection = (synthesisOperation[0] && (probilityCharm!=null || synthesisOperation[2]) ) ? probabilityId : 0;
+			int protection = (synthesisOperation[0] && (protectionCharm!=null || synthesisOperation[2]) ) ? protectionId : 0;
 			int lucky = (synthesisOperation[1] && (luckyCharm!=null || synthesisOperation[3])) ? luckyId : 0;
 			// Request type 4 is a batch merge and 3 is a single one. Charm ids are 0 when the
 			// charm is off or neither owned nor auto-bought.

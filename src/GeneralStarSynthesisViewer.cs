@@ -130,8 +130,8 @@ public class GeneralStarSynthesisViewer : SceneViewer,com.think.data.cache.packa
     {
 		if(PackageManager.instance.piPack != null)
 		{
-			BagResponse lucky =null,probility = null;
-			int  lucky_num=0,probility_num=0;
+			BagResponse lucky =null,protection = null;
+			int  lucky_num=0,protection_num=0;
 			for(int i =0,max =PackageManager.instance.piPack.Bags.Count;i<max;i++)
 			{
 				BagResponse pBag = PackageManager.instance.piPack.Bags[i].Response;
@@ -149,17 +149,17 @@ public class GeneralStarSynthesisViewer : SceneViewer,com.think.data.cache.packa
 					}
 				}else if(pBag.ItemDetail.SingleGoodsType == 5)
 				{
-					if(probility == null)
+					if(protection == null)
 					{
-						probility = pBag;
-						probility_num = pBag.Nums;
+						protection = pBag;
+						protection_num = pBag.Nums;
 					}else
 					{
-						probility_num+=pBag.Nums;
+						protection_num+=pBag.Nums;
 					}
 				}
 			}
-			synthesisInfo.SetSynthesisCharm(lucky,lucky_num,probility,probility_num);
+			synthesisInfo.SetSynthesisCharm(lucky,lucky_num,protection,protection_num);
 		}
     }
 
