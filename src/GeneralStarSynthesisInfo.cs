@@ -39,7 +39,7 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 	private int synthesisItemNum = 0;
     public int synthesisNum = 10;
 	public Transform transItemProbtection;
-	private GameObject objItemProbtection;
+	private GameObject objItemProtection;
 	private bool isMaxLv = false;
 
 	private string starBuyTip  = "军牌不足自动购买(&级军牌)";
@@ -141,7 +141,7 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 				// No copies: a pending fill stops and nothing is left to merge.
 				countMaxNum = 0;
 				isMaxLv = false;
-				labelprobabilitySpecial.text = GetSyntnesisSpecial()+"%";
+				labelprobabilitySpecial.text = GetSynthesisSpecial()+"%";
 			}
 		}
 	}
@@ -174,7 +174,7 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 			}
 			synthesisItem[countIndex] = true;
 			// The chance is recomputed after each slot, so the label grows as slots appear.
-			labelprobabilitySpecial.text = isMaxLv ? "[ff0000]已达最高等级!" : GetSyntnesisSpecial()+"%";
+			labelprobabilitySpecial.text = isMaxLv ? "[ff0000]已达最高等级!" : GetSynthesisSpecial()+"%";
 			countIndex++;
 			Invoke("AddSynthesisItem",0.1f);
 		}
@@ -264,21 +264,21 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 					// A copy of the protection icon flies to transItemProbtection, grows to 250
 					// and then shrinks to 120 after one duration. It is built only once while
 					// protection stays on.
-					if(index ==0 && objItemProbtection == null)
+					if(index ==0 && objItemProtection == null)
 					{
-						objItemProbtection = Utils.getInst(gameObject,spriteProtectionIcon.gameObject);
-						TweenPosition tweenP = objItemProbtection.AddComponent<TweenPosition>();
+						objItemProtection = Utils.getInst(gameObject,spriteProtectionIcon.gameObject);
+						TweenPosition tweenP = objItemProtection.AddComponent<TweenPosition>();
 						tweenP.from = spriteProtectionIcon.transform.parent.localPosition;
 						tweenP.to = transItemProbtection.localPosition;
 						tweenP.duration = duration;
 						tweenP.method = method;
 						Vector3 scale1 = new Vector3(250,250,1);
 						Vector3 scale2 = new Vector3(120,120,1);
-						TweenScale tweenS1 = objItemProbtection.AddComponent<TweenScale>();
+						TweenScale tweenS1 = objItemProtection.AddComponent<TweenScale>();
 						tweenS1.from = spriteSpecialIcon.transform.localScale;
 						tweenS1.to = scale1;
 						tweenS1.duration = duration;
-						TweenScale tweenS2 = objItemProbtection.AddComponent<TweenScale>();
+						TweenScale tweenS2 = objItemProtection.AddComponent<TweenScale>();
 						tweenS2.from = scale1;
 						tweenS2.to = scale2;
 						tweenS2.delay = duration;
@@ -292,15 +292,15 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 					synthesisOperation[index+2] = false;
 					spriteSynthesisOperation[index+2].spriteName = "10115";
 					Utils.SetActive(spriteSynthesisOperation[index+2].gameObject.transform.parent.gameObject,false);
-					if(index ==0 && objItemProbtection != null)
+					if(index ==0 && objItemProtection != null)
 					{
-						Utils.SetActive(objItemProbtection,false);
-						GameObject.Destroy(objItemProbtection);
-						objItemProbtection = null;
+						Utils.SetActive(objItemProtection,false);
+						GameObject.Destroy(objItemProtection);
+						objItemProtection = null;
 					}
 				}
 				if(index == 1 || index ==3)
-					labelprobabilitySpecial.text = GetSyntnesisSpecial()+"%";
+					labelprobabilitySpecial.text = GetSynthesisSpecial()+"%";
 			}
 			spriteSynthesisOperation[index].spriteName = synthesisOperation[index] ? "10116":"10115";
 			break;
@@ -317,7 +317,7 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 			{
 				labelprobabilitySpecial.text = "[ff0000]已达最高等级!";
 			}else
-				labelprobabilitySpecial.text = GetSyntnesisSpecial()+"%";
+				labelprobabilitySpecial.text = GetSynthesisSpecial()+"%";
 			break;
 		}
 	}
@@ -327,7 +327,7 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 	/// auto-bought, and caps the total at 100. For example, 3 slots at 30 plus 15 luck gives 100.
 	/// As a side effect it also resets synthesisItemNum.
 	/// </summary>
-	private int GetSyntnesisSpecial()
+	private int GetSynthesisSpecial()
 	{
 		int probabilityResult = 0;
 		synthesisItemNum = 0;
