@@ -112,25 +112,25 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 				// Fills at most half the icon slots and never more than the badges owned, e.g. 8
 				// icons and Nums 3 gives 3 slots.
 				countMaxNum = spriteStarIcons.Length/2 >generalStar.Nums? generalStar.Nums: spriteStarIcons.Length/2;
-				string[] specialIcons = GeneralStarManager.instance.StarIcons2 ();
-				string[] specialIcons2 = GeneralStarManager.instance.StarIcons ();
-				if(specialIcons2!=null && specialIcons!=null)
+				string[] specialIcons2 = GeneralStarManager.instance.StarIcons2 ();
+				string[] specialIcons = GeneralStarManager.instance.StarIcons ();
+				if(specialIcons!=null && specialIcons2!=null)
 				{
 					int lv = generalStar.StarDetail.Star_lvl;
 					// A level with no next-level icon counts as max level; the indexing below
 					// relies on lv being smaller than both lengths.
-					isMaxLv = lv>=specialIcons2.Length ||  lv>=specialIcons.Length;
+					isMaxLv = lv>=specialIcons.Length ||  lv>=specialIcons2.Length;
 					if(isMaxLv)
 					{
 						labelprobabilitySpecial.text = "[ff0000]已达最高等级!";
 					}
 					else
 					{
-						spriteSpecialIcon.spriteName = specialIcons2[lv];
+						spriteSpecialIcon.spriteName = specialIcons[lv];
 						Utils.SetActive(spriteSpecialIcon.gameObject, true);
-						spriteSpecialIcon2.spriteName = specialIcons[lv];
+						spriteSpecialIcon2.spriteName = specialIcons2[lv];
 						// "0" in the icon table means no overlay icon.
-						Utils.SetActive(spriteSpecialIcon2.gameObject, !specialIcons[lv].Equals("0") && true);
+						Utils.SetActive(spriteSpecialIcon2.gameObject, !specialIcons2[lv].Equals("0") && true);
 					}
 				}
 				// Slots fill once isMaxLv is known for this badge.
