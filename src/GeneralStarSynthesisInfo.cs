@@ -130,7 +130,7 @@ public class GeneralStarSynthesisInfo : MonoBehaviour
 						Utils.SetActive(spriteSpecialIcon.gameObject, true);
 						spriteSpecialIcon2.spriteName = specialIcons2[lv];
 						// "0" in the icon table means no overlay icon.
-						Utils.SetActive(spriteSpecialIcon2.gameObject, !specialIcons2[lv].Equals("0") && true);
+						Utils.SetActive(spriteSpecialIcon2.gameObject, !specialIcons2[lv].Equals("0"));
 					}
 				}
 				// Slots fill once isMaxLv is known for this badge.
