@@ -34,11 +34,11 @@ public class GeneralStarSynthesisViewer : SceneViewer,com.think.data.cache.packa
         }
         // All-zero arguments fetch the player's badge list.
         RequestFactory.SendPlayerStarBagRequest(0, 0, 0, 0, 0, 0, 0, false, false,0);
-        ((IManager)PackageManager.instance).regist(this);
+        PackageManager.instance.regist(this);
     }
     protected override void _OnDestroy()
     {
-        ((IManager)PackageManager.instance).unregist(this);
+        PackageManager.instance.unregist(this);
         base._OnDestroy();
     }
 
