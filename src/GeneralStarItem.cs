@@ -8,6 +8,6 @@ public class GeneralStarItem : MonoBehaviour
 	// NGUI sends OnClick when the player clicks the item.
 	private void OnClick()
 	{
-		transform.parent.gameObject.GetComponent<GeneralStarPackage>().MParnt.SendMessage("OnSelectionStarItem", this);
+		transform.parent.gameObject.GetComponent<GeneralStarPackage>().MParent.SendMessage("OnSelectionStarItem", this);
 	}
 }

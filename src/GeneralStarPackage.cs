@@ -3,12 +3,12 @@ using UnityEngine;
 using com.think.messages;
 
 /// <summary>
-/// The badge list: one GeneralStarItem per badge. A clicked item is sent to MParnt as
+/// The badge list: one GeneralStarItem per badge. A clicked item is sent to MParent as
 /// OnSelectionStarItem.
 /// </summary>
 public class GeneralStarPackage : MonoBehaviour
 {
-	public GameObject MParnt;
+	public GameObject MParent;
 	public List<GeneralStarItem> items = new List<GeneralStarItem>();
 
 	public List<StarBagResponse> playerStarBag

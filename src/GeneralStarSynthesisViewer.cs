@@ -21,7 +21,7 @@ public class GeneralStarSynthesisViewer : SceneViewer,com.think.data.cache.packa
     protected override void _OnStart()
     {
         base._OnStart();
-        starPack.MParnt = gameObject;
+        starPack.MParent = gameObject;
         // Without a cached backpack it first requests one. Charm counts then arrive through
         // UpdateItem.
         if(PackageManager.instance.piPack == null)
