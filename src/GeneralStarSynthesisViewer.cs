@@ -69,9 +69,8 @@ public class GeneralStarSynthesisViewer : SceneViewer,com.think.data.cache.packa
 	
 	public PlayerStarBagResponse StarList{
 		set{
-			PlayerStarBagResponse cResponse = value;
-			starPack.playerStarBag = cResponse.PlayerStarBag;
-			if(cResponse != null && cResponse.PlayerStarBag.Count > 0 && objStarSynthesisTip != null)
+			starPack.playerStarBag = value.PlayerStarBag;
+			if(value != null && value.PlayerStarBag.Count > 0 && objStarSynthesisTip != null)
 			{
 				Utils.SetActive(objStarSynthesisTip,true);
 			}
